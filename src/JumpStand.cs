@@ -1,0 +1,162 @@
+using System;
+using UnityEngine;
+
+/// <summary>
+/// Moving platform that carries the player along one axis, reverses at the travel limit and mirrors
+/// its scale to face the new direction.
+/// </summary>
+[Serializable]
+public class JumpStand : MonoBehaviour
+{
+	public float xPos;
+	public float yPos;
+	private bool objMove;
+	public bool yDirection;
+	public bool xDirection;
+	public float source;
+	public float movePosition;
+	public float distance;
+	public float direction;
+	public float moveDistance;
+	public float standWidth;
+	public PlayerMove playerMove;
+	public Texture jumpStandTexture;
+	public float scalingFactorY;
+	public float scalingFactorX;
+
+	public virtual void Start()
+	{
+		// A negative step speed makes the starting scale positive, so the later
+		// direction-times-factor flip starts from a known sign.
+		if (!(yPos >= 0))
+		{
+			var /* float */ yScale = Mathf.Abs(transform.localScale.y);
+			var /* Vector3 */ vectorY = transform.localScale;
+			vectorY.y = yScale;
+			transform.localScale = vectorY;
+		}
+		if (!(xPos >= 0))
+		{
+			var /* float */ xScale = Mathf.Abs(transform.localScale.x);
+			var /* Vector3 */ vectorX = transform.localScale;
+			vectorX.x = xScale;
+			transform.localScale = vectorX;
+		}
+		if (yDirection) jumpStandTexture = (Texture) Resources.Load("Texture/Door/lift up");
+		else jumpStandTexture = (Texture) Resources.Load("Texture/Door/lift left");
+		// Scale factors are captured after the sign fix, so flipping by direction always toggles
+		// between plus and minus the same size.
+		renderer.material.mainTexture = jumpStandTexture;
+		scalingFactorY = transform.localScale.y;
+		scalingFactorX = transform.localScale.x;
+	}
+
+	public virtual void Update()
+	{
+		// Refreshed every frame because the player is spawned as a clone and may appear after this
+		// platform starts.
+		if (GameObject.Find("Player(Clone)")) playerMove = (PlayerMove) GameObject.Find("Player(Clone)").GetComponent("PlayerMove");
+		
+		if (objMove)
+		{
+			/*=============PLAYER POS===============*/
+			var /* float */ posClamp = Mathf.Clamp(GameObject.Find("Player(Clone)").transform.position.x, transform.position.x - transform.localScale.x / 2 + 2, transform.position.x + transform.localScale.x / 2 - 2);
+			var /* Vector3 */ pos = GameObject.Find("Player(Clone)").transform.position;
+			pos.x = posClamp;
+			GameObject.Find("Player(Clone)").transform.position = pos;
+			/*=============PLAYER POS==============*/
+
+			if (xDirection) movePosition = transform.position.x;
+			if (yDirection) movePosition = transform.position.y;
+
+			// Distance travelled from where the current trip began, compared against plus or minus
+			// moveDistance.
+			distance = movePosition - source;
+			/*     object move direction     */
+			if (!(distance > moveDistance || distance < -moveDistance)) transform.Translate(xPos * direction, yPos * direction, 0);
+			// Once the trip has ended the player is released and no longer pinned to the platform.
+			if (playerMove.playerMoveUnlock) return;
+			if (HealthMeter.healthMeter <= 0) return;
+			/*     player move direction     */
+			if (xDirection && objMove) /* x move */
+			{
+				var /* int */ vHort = 0;
+				var /* Vector3 */ vCHort = GameObject.Find("Player(Clone)").rigidbody.velocity;
+				vCHort.x = vHort;
+				GameObject.Find("Player(Clone)").rigidbody.velocity = vCHort;
+
+				// Keeps the player at the same horizontal offset recorded on landing, so they ride
+				// along instead of sliding off.
+				var /* float */ pHort = transform.position.x + standWidth;
+				var /* Vector3 */ pCHort = GameObject.Find("Player(Clone)").transform.position;
+				pCHort.x = pHort;
+				GameObject.Find("Player(Clone)").transform.position = pCHort;
+
+				playerMove.state = "Normal";
+			}
+			if (yDirection && objMove) /* y move */
+			{
+				var /* int */ vVert = 0;
+				var /* Vector3 */ vCVert = GameObject.Find("Player(Clone)").rigidbody.velocity;
+				vCVert.x = vVert;
+				GameObject.Find("Player(Clone)").rigidbody.velocity = vCVert;
+
+				// Fixed height above the platform's centre for carrying the player vertically.
+				var /* float */ pVert = transform.position.y + 2.7f;
+				var /* Vector3 */ pCVert = GameObject.Find("Player(Clone)").transform.position;
+				pCVert.y = pVert;
+				GameObject.Find("Player(Clone)").transform.position = pCVert;
+
+				playerMove.state = "Normal";
+			}
+
+			/*   object max/min position   */
+			if (distance > moveDistance || !(distance >= -moveDistance))
+			{
+				// Releases the player and halts until the next grounded landing starts a new trip.
+				playerMove.playerMoveUnlock = true;
+				objMove = false;
+				// Reversing direction makes the next trip run back toward the start.
+				direction = -direction;
+				if (xDirection) /* x direction */
+				{
+					var /* float */ scalingX = direction*scalingFactorX;
+					var /* Vector3 */ vectorX = transform.localScale;
+					vectorX.x = scalingX;
+					transform.localScale = vectorX;
+				}
+				if (yDirection) /* y direction */
+				{
+					var /* float */ scalingY = direction*scalingFactorY;
+					var /* Vector3 */ vectorY = transform.localScale;
+					vectorY.y = scalingY;
+					transform.localScale = vectorY;
+				}
+			}
+		}
+	}
+
+	/// <summary>
+	/// A trip begins only when the player lands on the platform while grounded; bumping it from the
+	/// side or below does nothing.
+	/// </summary>
+	public virtual void OnCollisionEnter(Collision hit)
+	{
+		var /* GameObject */ player = GameObject.Find("Player(Clone)");
+		/*==========player walk/jump/fall==========*/
+		if (hit.collider.gameObject.name == player.name && ((PlayerMove) player.GetComponent(typeof (PlayerMove))).IsGrounded())
+		{
+			objMove = true;
+			playerMove.playerMoveUnlock = false;
+			// Offset at landing, reused each frame to keep the player's position on the platform.
+			standWidth = GameObject.Find("Player(Clone)").transform.position.x - transform.position.x;
+			/*=============object move position==============*/
+			if (xDirection)
+				if (distance > moveDistance || !(distance >= -moveDistance)) source = transform.position.x;
+			// The trip origin is reset only when the last trip ended at a limit, so a landing
+			// mid-trip keeps the original start.
+			if (yDirection)
+				if (distance > moveDistance || !(distance >= -moveDistance)) source = transform.position.y;
+		}
+	}
+}
