@@ -68,18 +68,18 @@ public class Options : MonoBehaviour
 			isIns = true;    /* instruction is available when button is pressed */
 		}
 
-		// The toggle flips the "SoundDisabled" preference; the pause value set with each branch
-		// follows the code as written.
+		// The toggle flips the "SoundDisabled" preference; sound off pauses the listener and
+		// sound on lets it play.
 		if (GUI.Button(new Rect(450, 200, 100, 40), "", customAudio))
 			if (PlayerPrefs.GetInt("SoundDisabled") == 1)
 		{
 			PlayerPrefs.SetInt("SoundDisabled", 0); /*CHANGING AUDIO PREFS TO 0 true or on*/
-			AudioListener.pause = true;             /*AUDIO LISTENER PAUSED TO TRUE*/
+			AudioListener.pause = false;            /*AUDIO LISTENER PAUSED TO OFF*/
 		}
 		else
 		{
 			PlayerPrefs.SetInt("SoundDisabled", 1); /*CHANGING AUDIO PREFS TO 1 false or off*/
-			AudioListener.pause = false;         /*AUDIO LISTENER PAUSED TO OFF*/
+			AudioListener.pause = true;          /*AUDIO LISTENER PAUSED TO TRUE*/
 		}
 		
 		if (resetMenu)      /*OPTIONS> DIALOG BOX> VERIFICATION CLICK*/

@@ -29,6 +29,7 @@ public class SpikeEnemy : MonoBehaviour
     // Update is called once per frame
     public virtual void Update()
     {
+        Sprite();
         if (downward)
         {
             Vector3 pos = transform.position;
