@@ -77,6 +77,11 @@ public static class Scenes
 				"Report" => () => { },
 				_ => Level
 			}));
+		foreach (var path in new[] { "Ads/ad1", "Ads/ad2", "Ads/ad3", "BG'S/Loading Icon", "BG'S/Banner", "BG'S/Pause Menu/Pause",
+			"Buttons/Normal Mode/Attack", "Buttons/Active Mode/Attack", "Buttons/Normal Mode/ActivateWeapon",
+			"Buttons/Active Mode/ActivateWeapon", "Door/lift up", "Door/lift left", "Door/stand" })
+			Tex("Texture/" + path);
+		foreach (var path in new[] { "Enemy getting hit", "Laser Gun", "Button Click" }) Clip("Audio/" + path);
 		Host.Build(Prefabs);
 	}
 

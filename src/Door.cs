@@ -135,12 +135,13 @@ public class Door : MonoBehaviour
 		foreach (Component t in tomatoGroup)
 		{
 			// Children are grouped by the first letter of their name: "G" counts as gold, "T" as a
-			// regular tomato, and anything else, including the group itself, is ignored.
+			// regular tomato, and anything else is ignored; the group itself (the first entry,
+			// whose name also starts with "T") is skipped.
 			if(t.gameObject.name.Substring(0, 1) == "G")
 			{
 				gTomTotal++;
 			}
-			else if(t.gameObject.name.Substring(0, 1) == "T")
+			else if(t.gameObject.name.Substring(0, 1) == "T" && t != tomatoGroup[0])
 			{
 				tomTotal++;
 			}
@@ -156,7 +157,7 @@ public class Door : MonoBehaviour
 			{
 				gTomRemaining++;
 			}
-			else if(t.gameObject.name.Substring(0, 1) == "T")
+			else if(t.gameObject.name.Substring(0, 1) == "T" && t != tomatoGroup[0])
 			{
 				tomRemaining++;
 			}

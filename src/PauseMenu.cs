@@ -61,6 +61,8 @@ public class PauseMenu : MonoBehaviour
 			if (GUI.Button(new Rect(744, 380, 280, 120), "", customMenu))      /* GUI 3 */
 			{
 				isPaused = false;
+				// The main menu has no pause menu to set the time back, so it is set here.
+				Time.timeScale = 1;
 				Application.LoadLevel ("MainMenu");
 			}
 		}
