@@ -170,7 +170,7 @@ public static class Scenes
 	/// <summary>
 	/// One layout for every level, laid out from the level's spawn point: the way right passes the
 	/// tomatoes, the medicine and the enemy to the button, the objective and the door; the hazards
-	/// lie to the left, what kills at once furthest.
+	/// lie to the left, past the moving stand, what kills at once furthest.
 	/// </summary>
 	static void Level()
 	{
@@ -208,11 +208,11 @@ public static class Scenes
 
 		var trap = Add<Trap>(Thing("Trap", sx - 16, ground + 0.25f, 1, 0.5f, "Texture/Trap", true));
 		trap.uvAnimationTileX = 3;
-		Hurts(trap.gameObject, 0.2f);
 		var smoke = Add<Smoke>(Thing("Smoke", sx - 20, ground + 1.5f, 2, 3, null, true));
 		smoke.smoke1 = Enumerable.Range(1, 3).Select(n => Child(smoke.gameObject, new GameObject("Smoke Emitter " + n))).ToArray();
 		foreach (var e in smoke.smoke1) Add<EllipsoidParticleEmitter>(e);
-		var witch = Add<StarWitch>(Thing("StarWitch", sx - 26, ground + 1, 1.5f, 2, "Texture/StarWitch", true));
+		// The witch's first advance reaches 0.3 into a player standing at the spawn point.
+		var witch = Add<StarWitch>(Thing("StarWitch", sx - 4.95f, ground + 1, 1.5f, 2, "Texture/StarWitch", true));
 		witch.modVal = 10; witch.modCondition = 4; witch.movDirection = 0.02f; witch.uvAnimationTileX = 2;
 		Sound(witch.gameObject, "Audio/StarWitch");
 		var laser = Add<Laser>(Child(Sound(new GameObject("Laser Group"), "Audio/Laser").gameObject, Thing("Laser", sx - 32, ground + 3, 0.3f, 6, "Texture/Laser", true)));
