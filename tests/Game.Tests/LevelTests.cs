@@ -42,7 +42,7 @@ public class LevelTests : Play
 		Assert.False(Find("smoke").particleEmitter.emit);
 		Assert.Equal("Audio/Footsteps", Player.audio.clip.name);
 		Do("release LeftShift", "wait 0.04");
-		Assert.InRange(Player.rigidbody.velocity.x, 19.8f, 20);
+		Assert.InRange(Player.rigidbody.velocity.x, 19.8f, 20.6f); // clamped to 20 each step, then the arrow adds 0.6
 		Do("release LeftShift", "touch 110 160", "wait 0.5");
 		Assert.True(Player.rigidbody.velocity.x < 10);
 		Assert.Equal(-0.01f, Player.transform.localScale.x);
