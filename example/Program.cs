@@ -21,6 +21,7 @@ public static class Program
 		Time.timeScale = 1;
 		Input.held.Clear();
 		Input.touches = new Touch[0];
+		GUI.calls.Clear();
 		Host.Load(0);
 	}
 

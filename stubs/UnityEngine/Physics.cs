@@ -35,7 +35,10 @@ namespace UnityEngine
 		public Vector3 velocity;
 		public bool useGravity = true;
 
-		/// <summary>The first collider (solid, not this body's) that the body's box would hit moving by direction up to distance.</summary>
+		/// <summary>
+		/// The first collider that the body's box would hit moving by direction up to distance:
+		/// triggers and the body's own box are passed through.
+		/// </summary>
 		public bool SweepTest(Vector3 direction, out RaycastHit hitInfo, float distance)
 		{
 			var own = collider;
