@@ -71,7 +71,7 @@ public static class Program
 		return !quit;
 	}
 
-	/// <summary>An object as the screen shows it: name, place, renderer, sound and text.</summary>
+	/// <summary>An object as the screen shows it: name, place, renderer, sound, particles and text.</summary>
 	public static string Describe(GameObject o)
 	{
 		var text = o.name + " " + o.transform.position;
@@ -80,6 +80,7 @@ public static class Program
 				+ " offset " + r.material.mainTextureOffset + (r.material.color.b < 1 ? " tinted" : "");
 		if (o.audio is AudioSource a && a.clip)
 			text += " audio " + a.clip.name + (a.isPlaying ? " playing" : " stopped") + (a.mute ? " muted" : "");
+		if (o.particleEmitter is ParticleEmitter p) text += p.emit ? " emitting" : " not emitting";
 		if (o.GetComponent<TextMesh>() is TextMesh t) text += " text \"" + t.text + "\"";
 		return text;
 	}
