@@ -209,7 +209,7 @@ public static class Scenes
 		var trap = Add<Trap>(Thing("Trap", sx - 16, ground + 0.25f, 1, 0.5f, "Texture/Trap", true));
 		trap.uvAnimationTileX = 3;
 		var smoke = Add<Smoke>(Thing("Smoke", sx - 20, ground + 1.5f, 2, 3, null, true));
-		smoke.smoke1 = Enumerable.Range(1, 3).Select(n => Child(smoke.gameObject, new GameObject("Smoke Emitter " + n))).ToArray();
+		smoke.smoke1 = Enumerable.Range(1, 3).Select(n => Child(smoke.gameObject, Thing("Smoke Emitter " + n, sx - 22 + n, ground + 0.5f, 1, 1))).ToArray();
 		foreach (var e in smoke.smoke1) Add<EllipsoidParticleEmitter>(e);
 		// The witch's first advance reaches 0.3 into a player standing at the spawn point.
 		var witch = Add<StarWitch>(Thing("StarWitch", sx - 4.95f, ground + 1, 1.5f, 2, "Texture/StarWitch", true));
