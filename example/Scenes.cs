@@ -200,8 +200,9 @@ public static class Scenes
 			Enumerable.Range(1, 20).Select(n => (Texture)Tex("Texture/Objective/" + n)).ToArray();
 		Add<Door>(Thing("Door", sx + 31, ground + 5, 1, 10, "Texture/Door/Door", false));
 
-		Add<HearAudio>(Thing("HearAudio", sx - 3, ground + 4, 1, 1)).farDistance = 8;
-		Sound(GameObject.Find("HearAudio"), "Audio/Waterfall").playOnAwake = true;
+		var hear = Add<HearAudio>(Thing("HearAudio", sx - 3, ground + 4, 1, 1));
+		hear.farDistance = 8;
+		Sound(hear.gameObject, "Audio/Waterfall").playOnAwake = true;
 		var stand = Add<JumpStand>(Thing("JumpStand", sx - 8, ground - 0.25f, 4, 0.5f, "Texture/Door/lift left", false));
 		stand.xDirection = true; stand.xPos = 0.1f; stand.direction = -1; stand.moveDistance = 6; stand.source = sx - 8;
 		Add<JumpStand1>(Thing("JumpStand1", sx + 20, ground + 9, 4, 0.5f, "Texture/Blank", false));
