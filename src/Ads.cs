@@ -48,9 +48,9 @@ public class Ads : MonoBehaviour
 		GUI.matrix =  Matrix4x4.TRS(Vector3.zero, Quaternion.identity, new Vector3((float)Screen.width / 1024, (float)Screen.height / 600, 1));
 		GUI.depth = 0;
 		
-		// With a bottom banner the top edge sits at 616 minus the height in the 1024x600 virtual
-		// space, so an 80-high banner starts at y=536.
-		int buttonPixelPoisition = (int)((adLoc == adLocation.Bottom) ? (616 - size.y) : 0);
+		// With a bottom banner the top edge sits at 600 minus the height in the 1024x600 virtual
+		// space, so an 80-high banner starts at y=520.
+		int buttonPixelPoisition = (int)((adLoc == adLocation.Bottom) ? (600 - size.y) : 0);
 		btn.stretchHeight=true;
         btn.stretchWidth=true;
 		

@@ -12,7 +12,8 @@ public class Bullet : MonoBehaviour
 	public virtual void  Start ()
 	{
 		emptyEnemy = new GameObject();
-		// The hit sound plays from a separate object created for each bullet.
+		// The hit sound plays from a separate object created for each bullet and removed with it.
+		emptyEnemy.transform.parent = transform;
 		audioSource = (AudioSource)  emptyEnemy.AddComponent("AudioSource");
 		enemyHit = (AudioClip) Resources.Load("Audio/Enemy getting hit");
 		audioSource.clip = enemyHit;

@@ -74,7 +74,7 @@ public class Door : MonoBehaviour
 		GameObject player = GameObject.Find("Player(Clone)");
 		if(alert)
 		{	
-			GUI.Label(new Rect(Screen.width/2, Screen.height/2, 200, 70), "Turn On The Key", customDoorMsg);
+			GUI.Label(new Rect(1024/2, 600/2, 200, 70), "Turn On The Key", customDoorMsg);
 			print(Screen.width/2 + "," + Screen.height/2);
 		}
 		
@@ -110,8 +110,8 @@ public class Door : MonoBehaviour
 		timeElapsed = Time.timeSinceLevelLoad;
 		// Score = (tomato share x10 + gold share x5 + health/10) / seconds x1000; for example all
 		// collected with health 200 after 100 s gives (10+5+20)/100x1000 = 350, three stars. A
-		// level with no tomatoes of a kind gives 0/0 here.
-		totalScore = ((((tomCollected/tomTotal) * 10) + ((gTomCollected/gTomTotal) * 5) + (HealthMeter.healthMeter/10)) / timeElapsed) * scoreMultiplier;
+		// kind that the level has none of counts as all collected.
+		totalScore = ((((tomTotal > 0 ? tomCollected/tomTotal : 1) * 10) + ((gTomTotal > 0 ? gTomCollected/gTomTotal : 1) * 5) + (HealthMeter.healthMeter/10)) / timeElapsed) * scoreMultiplier;
 		
 		PlayerPrefs.SetInt("tomCollected", (int)tomCollected);
 		PlayerPrefs.SetInt("tomTotal", (int)tomTotal);

@@ -96,8 +96,9 @@ public class DragonFly : MonoBehaviour
 			position.y = find1;
 			transform.position = position;
 		}
-		// Reaching either bound flips the horizontal direction; both bounds set the same x scale.
-		if (!(transform.position.x > destination))
+		// Reaching either bound turns the horizontal direction back toward the other, once; both
+		// bounds set the same x scale.
+		if (!(transform.position.x > destination) && displacement > 0)
 		{
 			float find3;
 			Vector3 localScale;
@@ -107,7 +108,7 @@ public class DragonFly : MonoBehaviour
 			transform.localScale = localScale;
 			displacement = -displacement;
 		}
-		if (!(transform.position.x < source))
+		if (!(transform.position.x < source) && displacement < 0)
 		{
 			float find3;
 			Vector3 localScale;

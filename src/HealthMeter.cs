@@ -85,11 +85,12 @@ public class HealthMeter : MonoBehaviour
         }
     }
     /// <summary>
-    /// Any exit stops the drain, even if another enemy is still touching.
+    /// Leaving an enemy stops the drain, even if another enemy is still touching.
     /// </summary>
-    public virtual void OnTriggerExit()
+    public virtual void OnTriggerExit(Collider hit)
     {
-        healthDec = false;
+        if (hit.gameObject.tag == "Enemies" || hit.gameObject.tag == "EnemiesSmall")
+            healthDec = false;
     }
     public virtual void OnTriggerStay(Collider hit)
     {
@@ -105,9 +106,9 @@ public class HealthMeter : MonoBehaviour
     {
         // The explosion spawns at the player's x and y with z fixed at 0.
         playerDeath = (GameObject)Instantiate((GameObject)Resources.Load("Prefabs/Boom"), new Vector3(GameObject.Find("Player(Clone)").transform.position.x, GameObject.Find("Player(Clone)").transform.position.y, 0), Quaternion.identity);
-        Quaternion deathRotation = playerDeath.transform.rotation;
+        Vector3 deathRotation = playerDeath.transform.eulerAngles;
         deathRotation.y = -180;
-        playerDeath.transform.rotation = deathRotation;
+        playerDeath.transform.eulerAngles = deathRotation;
         renderer.enabled = false;
         // died is set before the player object is destroyed.
         died = true;

@@ -29,9 +29,9 @@ using UnityEngine;
 
         public virtual void Moving()
         {
-            // Repeats every 18 seconds: it moves left for about the first half and right for the
-            // rest, so the figure comes back near its start.
-            if (Mathf.Round(Time.timeSinceLevelLoad % 18f) < 9)
+            // Repeats every 18 seconds: it moves left for the first half and right for the rest, so
+            // the figure comes back to its start.
+            if ((Time.timeSinceLevelLoad % 18f) < 9)
             {
                 // The positive x scale is the left-moving facing; the negated value below mirrors
                 // it for rightward motion.

@@ -98,7 +98,7 @@ public class JumpStand : MonoBehaviour
 			{
 				var /* int */ vVert = 0;
 				var /* Vector3 */ vCVert = GameObject.Find("Player(Clone)").rigidbody.velocity;
-				vCVert.x = vVert;
+				vCVert.y = vVert;
 				GameObject.Find("Player(Clone)").rigidbody.velocity = vCVert;
 
 				// Fixed height above the platform's centre for carrying the player vertically.

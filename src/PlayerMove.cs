@@ -162,6 +162,8 @@ public class PlayerMove : MonoBehaviour
                 playerPause = false;
                 if (Input.touchCount > 0)
                 {
+                    // The buttons are cleared first, so each is on only while a finger is on it.
+                    rButton = lButton = uButton = 0;
                     foreach (Touch touch in Input.touches)                        {
                         // Touch positions start at the bottom left while GUI rects start at the
                         // top left, so y is flipped; x comes out negated and Abs restores it. With
@@ -189,11 +191,9 @@ public class PlayerMove : MonoBehaviour
                             transform.FindChild("smoke").GetComponent<ParticleEmitter>().particleEmitter.localVelocity = smokeVelocity;
                         }
                         
-                        // Each touch overwrites uButton, so a jump only counts when the last touch
-                        // in the list is on the jump button.
+                        // Any finger on the jump button counts, whatever its place in the list.
                         if(upRect.Contains(fingerPos))
                             uButton = 1;
-                        else uButton = 0;
                         
                     }
                     
@@ -451,13 +451,13 @@ public class PlayerMove : MonoBehaviour
             
             // The jump frame comes from height above take-off: 3 frames per 5 units. Rising 4
             // units gives floor(2.4) = 2. Falling rounds up, so frame 0 is only reached on
-            // landing, which returns to "Normal".
+            // landing; landing at any height returns to "Normal".
             if(rigidbody.velocity.y > 0)
                 index = Mathf.FloorToInt((playerCurrentPos - playerGroundPos)/5*3);
             else
             {
                 index = Mathf.CeilToInt((playerCurrentPos - playerGroundPos)/5*3);
-                if(index == 0)
+                if(index == 0 || IsGrounded())
                     state = "Normal";
             }
             
@@ -508,7 +508,7 @@ public class PlayerMove : MonoBehaviour
             else
             {
                 index = Mathf.CeilToInt((playerCurrentPos - playerGroundPos)/5*3);
-                if(index == 0)
+                if(index == 0 || IsGrounded())
                     state = "Normal";
             }
             

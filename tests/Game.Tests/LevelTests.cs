@@ -47,6 +47,8 @@ public class LevelTests : Play
 		Assert.True(Player.rigidbody.velocity.x < 10);
 		Assert.Equal(-0.01f, Player.transform.localScale.x);
 		Assert.Equal(-1, PlayerMove.fireDir);
+		Do("touch 500 300", "wait 0.02");
+		Assert.True(Drawn("texture Texture/Buttons/Normal Mode/Left"));
 	}
 
 	[Fact]
@@ -63,6 +65,14 @@ public class LevelTests : Play
 		Assert.True(Player.rigidbody.velocity.y < 7);
 		Do("touch", "wait 2");
 		Assert.Equal(ground, At("Player(Clone)").y, 1);
+		Do("touch 500 120", "wait 0.02", "touch", "wait 0.3");
+		new GameObject("Ledge").AddComponent<BoxCollider>().transform.position = At("Player(Clone)") - new Vector3(0, 1.6f, 0);
+		Do("wait 2");
+		float ledge = At("Player(Clone)").y;
+		Assert.True(ledge > ground + 2);
+		Assert.Equal("Normal", Move.state);
+		Do("touch 500 120 860 160", "wait 0.3", "touch");
+		Assert.True(At("Player(Clone)").y > ledge + 2);
 	}
 
 	[Fact]
@@ -178,17 +188,26 @@ public class LevelTests : Play
 		Assert.Equal(3, PlayerPrefs.GetInt("StarsL1"));
 		Assert.Equal(3, PlayerPrefs.GetInt("CurrentLevelStar"));
 		NoException();
+		Program.Start(PlayerPrefs.path);
+		int level = Host.scenes.FindIndex(s => s.name == "1");
+		var build = Host.scenes[level].build;
+		Host.scenes[level] = ("1", () => { build(); Find("G1").transform.parent = null; });
+		StartLevel();
+		FinishLevel();
+		Assert.Equal(0, PlayerPrefs.GetInt("gTomTotal"));
+		Assert.Equal(3, PlayerPrefs.GetInt("CurrentLevelStar"));
 	}
 
 	[Fact]
 	public void ClosedDoorAsksForTheKeyAndTheCheatsFinishTheLevel()
 	{
 		StartLevel();
+		Screen.width = 2048; Screen.height = 1200;
 		Do("key LeftControl", "wait 0.1");
 		Assert.Null(Find("Objective"));
 		Assert.Equal("Audio/Objective", Find("DeadGroundGroup").audio.clip.name);
-		Do("touch 860 160", "wait 0.8", "touch");
-		Assert.True(Drawn("\"Turn On The Key\""));
+		Do("touch 1720 320", "wait 0.8", "touch");
+		Assert.True(Drawn("(x:1024, y:600, width:400, height:140) \"Turn On The Key\""));
 		Assert.Equal("1", Scene);
 		Do("key CapsLock", "wait 0.02");
 		Assert.Equal("Report", Scene);

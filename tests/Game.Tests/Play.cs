@@ -22,6 +22,7 @@ public abstract class Play
 		PlayerMove.coin = 0; PlayerMove.powerOnTime = 0; PlayerMove.gunOn = false; PlayerMove.fireDir = 1;
 		Gadget.gadgets = 0; Enemy.healthDecrease = 0; HealthMeter.healthIncrease = false;
 		Bullet1.fireOn1 = Bullet2.fireOn2 = true; PauseMenu.isPaused = false; AudioListener.pause = false;
+		Screen.width = 1024; Screen.height = 600;
 		Program.Start(Path.Combine(Path.GetTempPath(), "prefs-" + System.Guid.NewGuid() + ".txt"));
 	}
 
