@@ -9,14 +9,12 @@ public class Bug : MonoBehaviour
 	public virtual void  Update ()
 	{
 		//Circling Motion
-		float find = transform.position.x + radius * Mathf.Cos(Time.fixedTime);
 		Vector3 position = transform.position;
-		position.x = find;
+		position.x += radius * Mathf.Cos(Time.fixedTime);
 		transform.position = position;
 		
-		find = transform.position.y + radius * Mathf.Sin(Time.fixedTime);
 		position = transform.position;
-		position.y = find;
+		position.y += radius * Mathf.Sin(Time.fixedTime);
 		transform.position = position;
 	}
 	public virtual void Main () {}

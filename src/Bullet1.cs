@@ -29,13 +29,10 @@ public class Bullet1 : MonoBehaviour
 	{
 		if (fireOn1 == false)
 		{
-			float find; 
-			Vector3 position;
 			// The shot moves 0.7 per frame in the stored direction and is destroyed 30 units from
 			// where the player fired.
-			find = (gun.transform.position.x + 0.7f * bulletDir);
-			position = gun.transform.position;
-			position.x = find;
+			Vector3 position = gun.transform.position;
+			position.x += 0.7f * bulletDir;
 			gun.transform.position = position;
 			if (gun.transform.position.x >= distance + 30 || gun.transform.position.x <= distance - 30)
 			{

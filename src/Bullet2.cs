@@ -27,15 +27,11 @@ public class Bullet2 : MonoBehaviour
 	{
 		if (fireOn2 == false)
 		{
-			float find; 
-			Vector3 position;
-			find = (gun.transform.position.x + 0.7f * bulletDir);
-			position = gun.transform.position;
-			position.x = find;
+			Vector3 position = gun.transform.position;
+			position.x += 0.7f * bulletDir;
 			gun.transform.position = position;
-			find = (gun1.transform.position.x + 0.7f * bulletDir);
 			position = gun1.transform.position;
-			position.x = find;
+			position.x += 0.7f * bulletDir;
 			gun1.transform.position = position;
 			if (gun1.transform.position.x >= distance + 30 || gun1.transform.position.x <= distance - 30)
 			{

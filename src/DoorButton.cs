@@ -63,16 +63,12 @@ public class DoorButton : MonoBehaviour
 		{
 			playerPos.position = transform.position + new Vector3(-5, 0, 0);
 			print("Key Cheat Activated!");
-			float find;
-			Vector3 charPos;
-			find = (playerPos.position.x-30);
-			charPos = GameObject.Find("Main Camera").transform.position;
-			charPos.x = find;
-			GameObject.Find("Main Camera").transform.position = charPos;
-			find = (playerPos.position.y-30);
-			charPos = GameObject.Find("Main Camera").transform.position;
-			charPos.y = find;
-			GameObject.Find("Main Camera").transform.position = charPos;
+			Vector3 cameraPos = GameObject.Find("Main Camera").transform.position;
+			cameraPos.x = playerPos.position.x-30;
+			GameObject.Find("Main Camera").transform.position = cameraPos;
+			cameraPos = GameObject.Find("Main Camera").transform.position;
+			cameraPos.y = playerPos.position.y-30;
+			GameObject.Find("Main Camera").transform.position = cameraPos;
 			
 		}
 	}

@@ -36,85 +36,59 @@ public class DragonFly : MonoBehaviour
 		{
 			if(displacement >0)
 			{
-				int find;
-				Vector3 eulerAngles;
-				find = 180;
-				eulerAngles = transform.eulerAngles;
-				eulerAngles.z = find;
+				Vector3 eulerAngles = transform.eulerAngles;
+				eulerAngles.z = 180;
 				transform.eulerAngles = eulerAngles;
 			}
 			else
 			{
-				int find;
-				Vector3 eulerAngles;
-				find = 90;
-				eulerAngles = transform.eulerAngles;
-				eulerAngles.z = find;
+				Vector3 eulerAngles = transform.eulerAngles;
+				eulerAngles.z = 90;
 				transform.eulerAngles = eulerAngles;
 				
 			}
-			float find1;
-			Vector3 position;
 			// A positive displacement moves left; the vertical step always uses its magnitude.
-			find1 = (transform.position.x - displacement*Time.deltaTime);
-			position = transform.position;
-			position.x = find1;
+			Vector3 position = transform.position;
+			position.x -= displacement*Time.deltaTime;
 			transform.position = position;
-			find1 = (transform.position.y + Mathf.Abs(displacement)*Time.deltaTime);
 			position = transform.position;
-			position.y = find1;
+			position.y += Mathf.Abs(displacement)*Time.deltaTime;
 			transform.position = position;
 		}
 		else
 		{
 			if(displacement >0)
 			{
-				int find2;
-				Vector3 localEulerAngles;
-				find2 = 270;
-				localEulerAngles = transform.localEulerAngles;
-				localEulerAngles.z = find2;
+				Vector3 localEulerAngles = transform.localEulerAngles;
+				localEulerAngles.z = 270;
 				transform.localEulerAngles = localEulerAngles;
 			}
 			else
 			{
-				int find2;
-				Vector3 eulerAngles;
-				find2 = 0;
-				eulerAngles = transform.eulerAngles;
-				eulerAngles.z = find2;
+				Vector3 eulerAngles = transform.eulerAngles;
+				eulerAngles.z = 0;
 				transform.eulerAngles = eulerAngles;
 			}
-			float find1;
-			Vector3 position;
-			find1 = (transform.position.x - displacement*Time.deltaTime);
-			position = transform.position;
-			position.x = find1;
+			Vector3 position = transform.position;
+			position.x -= displacement*Time.deltaTime;
 			transform.position = position;
-			find1 = (transform.position.y - Mathf.Abs(displacement)*Time.deltaTime);
 			position = transform.position;
-			position.y = find1;
+			position.y -= Mathf.Abs(displacement)*Time.deltaTime;
 			transform.position = position;
 		}
 		// Reaching either bound turns the horizontal direction back toward the other, once; both
 		// bounds set the same x scale.
 		if (!(transform.position.x > destination) && displacement > 0)
 		{
-			float find3;
-			Vector3 localScale;
-			find3 = (3.179912f);
-			localScale = transform.localScale;
-			localScale.x = find3;
+			Vector3 localScale = transform.localScale;
+			localScale.x = 3.179912f;
 			transform.localScale = localScale;
 			displacement = -displacement;
 		}
 		if (!(transform.position.x < source) && displacement < 0)
 		{
-			float find3;
-			Vector3 localScale;
-			find3 = (3.179912f);
-			localScale = transform.localScale;
-			localScale.x = find3;
+			Vector3 localScale = transform.localScale;
+			localScale.x = 3.179912f;
 			transform.localScale = localScale;
 			displacement = -displacement;
 		}

@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 
     [Serializable]
-    public class JalMainMenu : UnityEngine.MonoBehaviour
+    public class JalMainMenu : MonoBehaviour
     {
         public int uvAnimationTileX = 0;
         private int uvAnimationTileY = 1;
@@ -35,19 +35,16 @@ using UnityEngine;
             {
                 // The positive x scale is the left-moving facing; the negated value below mirrors
                 // it for rightward motion.
-                float x4 = 0.1349249f;
-                Vector3 vector = transform.localScale;
-                vector.x = x4;
-                transform.localScale = vector;
+                Vector3 scale = transform.localScale;
+                scale.x = 0.1349249f;
+                transform.localScale = scale;
                 transform.Translate(-displacement * Time.deltaTime, 0f, 0f);
             }
             else
             {
-                float x5 = -0.1349249f;
-                float num = x5;
-                Vector3 vector2 = transform.localScale;
-                vector2.x = num;
-                transform.localScale = vector2;
+                Vector3 scale = transform.localScale;
+                scale.x = -0.1349249f;
+                transform.localScale = scale;
                 transform.Translate(displacement * Time.deltaTime, 0f, 0f);
             }
         }

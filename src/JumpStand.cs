@@ -30,16 +30,14 @@ public class JumpStand : MonoBehaviour
 		// direction-times-factor flip starts from a known sign.
 		if (!(yPos >= 0))
 		{
-			var /* float */ yScale = Mathf.Abs(transform.localScale.y);
-			var /* Vector3 */ vectorY = transform.localScale;
-			vectorY.y = yScale;
+			Vector3 vectorY = transform.localScale;
+			vectorY.y = Mathf.Abs(transform.localScale.y);
 			transform.localScale = vectorY;
 		}
 		if (!(xPos >= 0))
 		{
-			var /* float */ xScale = Mathf.Abs(transform.localScale.x);
-			var /* Vector3 */ vectorX = transform.localScale;
-			vectorX.x = xScale;
+			Vector3 vectorX = transform.localScale;
+			vectorX.x = Mathf.Abs(transform.localScale.x);
 			transform.localScale = vectorX;
 		}
 		if (yDirection) jumpStandTexture = (Texture) Resources.Load("Texture/Door/lift up");
@@ -60,9 +58,8 @@ public class JumpStand : MonoBehaviour
 		if (objMove)
 		{
 			/*=============PLAYER POS===============*/
-			var /* float */ posClamp = Mathf.Clamp(GameObject.Find("Player(Clone)").transform.position.x, transform.position.x - transform.localScale.x / 2 + 2, transform.position.x + transform.localScale.x / 2 - 2);
-			var /* Vector3 */ pos = GameObject.Find("Player(Clone)").transform.position;
-			pos.x = posClamp;
+			Vector3 pos = GameObject.Find("Player(Clone)").transform.position;
+			pos.x = Mathf.Clamp(GameObject.Find("Player(Clone)").transform.position.x, transform.position.x - transform.localScale.x / 2 + 2, transform.position.x + transform.localScale.x / 2 - 2);
 			GameObject.Find("Player(Clone)").transform.position = pos;
 			/*=============PLAYER POS==============*/
 
@@ -80,31 +77,27 @@ public class JumpStand : MonoBehaviour
 			/*     player move direction     */
 			if (xDirection && objMove) /* x move */
 			{
-				var /* int */ vHort = 0;
-				var /* Vector3 */ vCHort = GameObject.Find("Player(Clone)").rigidbody.velocity;
-				vCHort.x = vHort;
+				Vector3 vCHort = GameObject.Find("Player(Clone)").rigidbody.velocity;
+				vCHort.x = 0;
 				GameObject.Find("Player(Clone)").rigidbody.velocity = vCHort;
 
 				// Keeps the player at the same horizontal offset recorded on landing, so they ride
 				// along instead of sliding off.
-				var /* float */ pHort = transform.position.x + standWidth;
-				var /* Vector3 */ pCHort = GameObject.Find("Player(Clone)").transform.position;
-				pCHort.x = pHort;
+				Vector3 pCHort = GameObject.Find("Player(Clone)").transform.position;
+				pCHort.x = transform.position.x + standWidth;
 				GameObject.Find("Player(Clone)").transform.position = pCHort;
 
 				playerMove.state = "Normal";
 			}
 			if (yDirection && objMove) /* y move */
 			{
-				var /* int */ vVert = 0;
-				var /* Vector3 */ vCVert = GameObject.Find("Player(Clone)").rigidbody.velocity;
-				vCVert.y = vVert;
+				Vector3 vCVert = GameObject.Find("Player(Clone)").rigidbody.velocity;
+				vCVert.y = 0;
 				GameObject.Find("Player(Clone)").rigidbody.velocity = vCVert;
 
 				// Fixed height above the platform's centre for carrying the player vertically.
-				var /* float */ pVert = transform.position.y + 2.7f;
-				var /* Vector3 */ pCVert = GameObject.Find("Player(Clone)").transform.position;
-				pCVert.y = pVert;
+				Vector3 pCVert = GameObject.Find("Player(Clone)").transform.position;
+				pCVert.y = transform.position.y + 2.7f;
 				GameObject.Find("Player(Clone)").transform.position = pCVert;
 
 				playerMove.state = "Normal";
@@ -120,16 +113,14 @@ public class JumpStand : MonoBehaviour
 				direction = -direction;
 				if (xDirection) /* x direction */
 				{
-					var /* float */ scalingX = direction*scalingFactorX;
-					var /* Vector3 */ vectorX = transform.localScale;
-					vectorX.x = scalingX;
+					Vector3 vectorX = transform.localScale;
+					vectorX.x = direction*scalingFactorX;
 					transform.localScale = vectorX;
 				}
 				if (yDirection) /* y direction */
 				{
-					var /* float */ scalingY = direction*scalingFactorY;
-					var /* Vector3 */ vectorY = transform.localScale;
-					vectorY.y = scalingY;
+					Vector3 vectorY = transform.localScale;
+					vectorY.y = direction*scalingFactorY;
 					transform.localScale = vectorY;
 				}
 			}
@@ -142,7 +133,7 @@ public class JumpStand : MonoBehaviour
 	/// </summary>
 	public virtual void OnCollisionEnter(Collision hit)
 	{
-		var /* GameObject */ player = GameObject.Find("Player(Clone)");
+		GameObject player = GameObject.Find("Player(Clone)");
 		/*==========player walk/jump/fall==========*/
 		if (hit.collider.gameObject.name == player.name && ((PlayerMove) player.GetComponent(typeof (PlayerMove))).IsGrounded())
 		{
