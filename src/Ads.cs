@@ -50,25 +50,23 @@ public class Ads : MonoBehaviour
 		
 		// With a bottom banner the top edge sits at 600 minus the height in the 1024x600 virtual
 		// space, so an 80-high banner starts at y=520.
-		int buttonPixelPoisition = (int)((adLoc == adLocation.Bottom) ? (600 - size.y) : 0);
+		int buttonPixelPosition = (int)((adLoc == adLocation.Bottom) ? (600 - size.y) : 0);
 		btn.stretchHeight=true;
         btn.stretchWidth=true;
 		
 		var c = GUI.color;
 		// The banner is drawn at 0.9 alpha; the colour is set back to full alpha afterwards so
 		// later GUI calls are unaffected.
-		float alpha =  0.9f;
-		c.a = alpha;
+		c.a = 0.9f;
 		GUI.color = c;
-		if(GUI.Button(new Rect(0, buttonPixelPoisition, size.x, size.y), tex, btn))
+		if(GUI.Button(new Rect(0, buttonPixelPosition, size.x, size.y), tex, btn))
 		{
 			Application.OpenURL((string)ads[adIndex].adLink);
 		}
 		
-		float alpha1 =  1.0f;
-		var c1 = GUI.color;
-		c1.a = alpha1;
-		GUI.color = c1;
+		c = GUI.color;
+		c.a = 1.0f;
+		GUI.color = c;
 	}
 	
 	// Picks a random ad index.

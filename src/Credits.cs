@@ -33,9 +33,8 @@ public class Credits : MonoBehaviour
 			// as it steps right.
 			prog += 0.02f;
 			prog %= 3;
-			float alpha = (prog/3.0f);
 			var c = GUI.color;
-			c.a = alpha;
+			c.a = prog/3.0f;
 			GUI.color = c;
 			GUI.DrawTexture(new Rect(100+(300*Mathf.FloorToInt(prog)), 300, 200, 150), texLoading);
 		}

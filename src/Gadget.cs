@@ -93,10 +93,9 @@ public class Gadget : MonoBehaviour
             // x 400 with alpha 0.5.
             prog = prog + 0.02f;
             prog %= 3;
-            float seperate = prog/3;
-            Color cols = GUI.color;
-            cols.a = seperate;
-            GUI.color = cols;
+            Color localColor = GUI.color;
+            localColor.a = prog/3;
+            GUI.color = localColor;
             GUI.DrawTexture(new Rect(100 + 300 * (Mathf.FloorToInt(prog)), 300, 200, 150), texLoading);
         }
     }

@@ -62,7 +62,7 @@ public class LevelMenu : MonoBehaviour
 
 	public virtual void  OnGUI ()
 	{
-		var /* Vector2 */      coinText = new Vector2(180, 200);
+		Vector2 starPos = new Vector2(180, 200);
 		// Everything is laid out on a 1024x600 canvas and stretched to the real screen size.
 		GUI.matrix                 = Matrix4x4.TRS (Vector3.zero, Quaternion.identity, new Vector3(Screen.width/1024.0f, Screen.height/600.0f, 1));
         /* resolution scaling */
@@ -118,31 +118,31 @@ public class LevelMenu : MonoBehaviour
 				{
 					// Preference "StarsL" plus level number; values other than 0 to 3 draw no
 					// stars.
-					var /* int */ starsEarned = PlayerPrefs.GetInt("StarsL" + localIndex); /* =STARS EARNED= */
+					int starsEarned = PlayerPrefs.GetInt("StarsL" + localIndex); /* =STARS EARNED= */
 					/*=========STARS difficulity 1 - 3 ===========*/
 					if (starsEarned == 0)
 					{
-						GUI.Label(new Rect(coinText.x + j * 150, coinText.y + i * 100, 20, 20), "", starOff);
-						GUI.Label(new Rect(coinText.x + 30 + j * 150, coinText.y + i * 100, 20, 20), "", starOff);
-						GUI.Label(new Rect(coinText.x + 60 + j * 150, coinText.y + i * 100, 20, 20), "", starOff);
+						GUI.Label(new Rect(starPos.x + j * 150, starPos.y + i * 100, 20, 20), "", starOff);
+						GUI.Label(new Rect(starPos.x + 30 + j * 150, starPos.y + i * 100, 20, 20), "", starOff);
+						GUI.Label(new Rect(starPos.x + 60 + j * 150, starPos.y + i * 100, 20, 20), "", starOff);
 					}
 					else if (starsEarned == 1)
 					{
-						GUI.Label(new Rect(coinText.x + j * 150, coinText.y + i * 100, 20, 20), "", starOn);
-						GUI.Label(new Rect(coinText.x + 30 + j * 150, coinText.y + i * 100, 20, 20), "", starOff);
-						GUI.Label(new Rect(coinText.x + 60 + j * 150, coinText.y + i * 100, 20, 20), "", starOff);
+						GUI.Label(new Rect(starPos.x + j * 150, starPos.y + i * 100, 20, 20), "", starOn);
+						GUI.Label(new Rect(starPos.x + 30 + j * 150, starPos.y + i * 100, 20, 20), "", starOff);
+						GUI.Label(new Rect(starPos.x + 60 + j * 150, starPos.y + i * 100, 20, 20), "", starOff);
 					}
 					else if (starsEarned == 2)
 					{
-						GUI.Label(new Rect(coinText.x + j * 150, coinText.y + i * 100, 20, 20), "", starOn);
-						GUI.Label(new Rect(coinText.x + 30 + j * 150, coinText.y + i * 100, 20, 20), "", starOn);
-						GUI.Label(new Rect(coinText.x + 60 + j * 150, coinText.y + i * 100, 20, 20), "", starOff);
+						GUI.Label(new Rect(starPos.x + j * 150, starPos.y + i * 100, 20, 20), "", starOn);
+						GUI.Label(new Rect(starPos.x + 30 + j * 150, starPos.y + i * 100, 20, 20), "", starOn);
+						GUI.Label(new Rect(starPos.x + 60 + j * 150, starPos.y + i * 100, 20, 20), "", starOff);
 					}
 					else if (starsEarned == 3)
 					{
-						GUI.Label(new Rect(coinText.x + j * 150, coinText.y + i * 100, 20, 20), "", starOn);
-						GUI.Label(new Rect(coinText.x + 30 + j * 150, coinText.y + i * 100, 20, 20), "", starOn);
-						GUI.Label(new Rect(coinText.x + 60 + j * 150, coinText.y + i * 100, 20, 20), "", starOn);
+						GUI.Label(new Rect(starPos.x + j * 150, starPos.y + i * 100, 20, 20), "", starOn);
+						GUI.Label(new Rect(starPos.x + 30 + j * 150, starPos.y + i * 100, 20, 20), "", starOn);
+						GUI.Label(new Rect(starPos.x + 60 + j * 150, starPos.y + i * 100, 20, 20), "", starOn);
 					}
 				}
 				else
@@ -159,9 +159,8 @@ public class LevelMenu : MonoBehaviour
 			// the middle slot at x=400.
 			prog += 0.02f;
 			prog %= 3;      /* the time of texture to be flute on screen */
-			var /* float */ progL = prog / 3;
-			var /* Color */ localColor = GUI.color;
-			localColor.a = progL;
+			Color localColor = GUI.color;
+			localColor.a = prog / 3;
 			GUI.color = localColor;
 			GUI.DrawTexture (new Rect (100 + 300 * Mathf.FloorToInt (prog), 300, 200, 150), texLoading); /* move the lightup loading bar from left to right */
 		}

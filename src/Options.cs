@@ -123,9 +123,8 @@ public class Options : MonoBehaviour
 		{
 			prog += 0.02f;
 			prog %= 3;
-			var /* float */ progL = prog/3;
-			var /* Color */ localColor = GUI.color;
-			localColor.a = progL;
+			Color localColor = GUI.color;
+			localColor.a = prog/3;
 			GUI.color = localColor;
 			GUI.DrawTexture(new Rect(100+300 * Mathf.FloorToInt(prog), 300, 200, 150), texLoading);
 		}
