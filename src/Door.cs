@@ -171,9 +171,7 @@ public class Door : MonoBehaviour
 	
 	public virtual bool Objective ()
 	{
-		bool main;
-		if(GameObject.Find("Objective")) main = false; else main =  true;
-		return main;
+		return !GameObject.Find("Objective");
 	}
 	
 	public virtual void Main () {}

@@ -105,7 +105,7 @@ public class HealthMeter : MonoBehaviour
     public virtual void Death()
     {
         // The explosion spawns at the player's x and y with z fixed at 0.
-        playerDeath = (GameObject)Instantiate((GameObject)Resources.Load("Prefabs/Boom"), new Vector3(GameObject.Find("Player(Clone)").transform.position.x, GameObject.Find("Player(Clone)").transform.position.y, 0), Quaternion.identity);
+        playerDeath = (GameObject)Instantiate(Resources.Load("Prefabs/Boom"), new Vector3(GameObject.Find("Player(Clone)").transform.position.x, GameObject.Find("Player(Clone)").transform.position.y, 0), Quaternion.identity);
         Vector3 deathRotation = playerDeath.transform.eulerAngles;
         deathRotation.y = -180;
         playerDeath.transform.eulerAngles = deathRotation;

@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 
 [Serializable]
-public class HearAudio : UnityEngine.MonoBehaviour
+public class HearAudio : MonoBehaviour
 {
 	public Vector2 pos = new Vector2();
 	public Vector2 distance = new Vector2();
@@ -10,7 +10,7 @@ public class HearAudio : UnityEngine.MonoBehaviour
 	public AudioSource audioSource = null;
 	public virtual void Start()
 	{
-		audioSource = ((AudioSource)(GetComponent("AudioSource")));
+		audioSource = (AudioSource) GetComponent("AudioSource");
 		audioSource.loop = true;
 		audioSource.playOnAwake = true;
 	}
@@ -18,10 +18,10 @@ public class HearAudio : UnityEngine.MonoBehaviour
 	public virtual void Update()
 	{
 		// Runs only while a "Player(Clone)" object exists; otherwise mute keeps its last value.
-		if ((((object)(GameObject.Find("Player(Clone)"))) as UnityEngine.Object))
+		if (GameObject.Find("Player(Clone)"))
 		{
-			pos = ((Vector2)(transform.position));
-			distance = pos - ((Vector2)(GameObject.Find("Player(Clone)").transform.position));
+			pos = transform.position;
+			distance = pos - (Vector2) GameObject.Find("Player(Clone)").transform.position;
 			// Muted at or beyond farDistance, so a farDistance of 0 keeps the sound always muted.
 			if (Mathf.Abs(distance.magnitude) < farDistance)
 			{

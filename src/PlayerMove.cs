@@ -104,9 +104,8 @@ public class PlayerMove : MonoBehaviour
     }
 
     void FixedUpdate () {
-        float dist = 0;
-        RaycastHit hit = new RaycastHit();
-        dist = rigidbody.velocity.magnitude*Time.fixedDeltaTime;
+        RaycastHit hit;
+        float dist = rigidbody.velocity.magnitude*Time.fixedDeltaTime;
 
         // The sweep looks one physics step ahead (speed times fixedDeltaTime) so horizontal speed
         // is zeroed before the body reaches a wall.
@@ -228,15 +227,12 @@ public class PlayerMove : MonoBehaviour
     /// Maps a rect laid out for a 1024×600 reference screen to the real screen. On a 2048×1200
     /// screen, (800,400,120,80) becomes (1600,800,240,160).
     /// </summary>
-    public Rect AutoAdjustPosSize (Rect Pos){
-        Rect _SizeAdjustPosition;
-        _SizeAdjustPosition = new Rect(
-            Pos.x * Screen.width / 1024.0f,
-            Pos.y * Screen.height / 600.0f,
-            Pos.width * Screen.width / 1024.0f,
-            Pos.height * Screen.height / 600.0f);
-
-        return _SizeAdjustPosition;
+    public Rect AutoAdjustPosSize (Rect rect){
+        return new Rect(
+            rect.x * Screen.width / 1024.0f,
+            rect.y * Screen.height / 600.0f,
+            rect.width * Screen.width / 1024.0f,
+            rect.height * Screen.height / 600.0f);
     }
 
     
@@ -565,8 +561,8 @@ public class PlayerMove : MonoBehaviour
     //Zzz Prefab Loader
     public virtual void LoadZzz(){
         if(state == "sleeping"){
-            var _BehaviorArrowFirst = (Instantiate(prefZ, 
-                transform.position+new Vector3(0,1,0), Quaternion.identity) as GameObject);
+            Instantiate(prefZ, 
+                transform.position+new Vector3(0,1,0), Quaternion.identity);
         }
     }
     
