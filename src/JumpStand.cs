@@ -77,28 +77,28 @@ public class JumpStand : MonoBehaviour
 			/*     player move direction     */
 			if (xDirection && objMove) /* x move */
 			{
-				Vector3 vCHort = GameObject.Find("Player(Clone)").rigidbody.velocity;
-				vCHort.x = 0;
-				GameObject.Find("Player(Clone)").rigidbody.velocity = vCHort;
+				Vector3 playerVelocity = GameObject.Find("Player(Clone)").rigidbody.velocity;
+				playerVelocity.x = 0;
+				GameObject.Find("Player(Clone)").rigidbody.velocity = playerVelocity;
 
 				// Keeps the player at the same horizontal offset recorded on landing, so they ride
 				// along instead of sliding off.
-				Vector3 pCHort = GameObject.Find("Player(Clone)").transform.position;
-				pCHort.x = transform.position.x + standWidth;
-				GameObject.Find("Player(Clone)").transform.position = pCHort;
+				Vector3 playerPos = GameObject.Find("Player(Clone)").transform.position;
+				playerPos.x = transform.position.x + standWidth;
+				GameObject.Find("Player(Clone)").transform.position = playerPos;
 
 				playerMove.state = "Normal";
 			}
 			if (yDirection && objMove) /* y move */
 			{
-				Vector3 vCVert = GameObject.Find("Player(Clone)").rigidbody.velocity;
-				vCVert.y = 0;
-				GameObject.Find("Player(Clone)").rigidbody.velocity = vCVert;
+				Vector3 playerVelocity = GameObject.Find("Player(Clone)").rigidbody.velocity;
+				playerVelocity.y = 0;
+				GameObject.Find("Player(Clone)").rigidbody.velocity = playerVelocity;
 
 				// Fixed height above the platform's centre for carrying the player vertically.
-				Vector3 pCVert = GameObject.Find("Player(Clone)").transform.position;
-				pCVert.y = transform.position.y + 2.7f;
-				GameObject.Find("Player(Clone)").transform.position = pCVert;
+				Vector3 playerPos = GameObject.Find("Player(Clone)").transform.position;
+				playerPos.y = transform.position.y + 2.7f;
+				GameObject.Find("Player(Clone)").transform.position = playerPos;
 
 				playerMove.state = "Normal";
 			}
