@@ -60,7 +60,7 @@ public class Bullet2 : MonoBehaviour
 						bulletDir = PlayerMove.fireDir;
 						// The origin is truncated to an int, so the 30-unit range is measured from
 						// a whole-number x.
-						distance = ((int)(transform.position.x));
+						distance = (int)transform.position.x;
 						fireOn2 = false;
 					}
 				}
